@@ -14,7 +14,7 @@ public class BuyInfoModel
     private static BuyInfo buyInfoOriginal;
     private static Constant.VoidStringDelegate delAfterSuccessOriginal;
     private static UIEventListener.VoidDelegate delAfterFailOriginal;
-    public static void Buy(BuyInfo info, AbstractController parent, Constant.VoidStringDelegate delAfterSuccessNew, UIEventListener.VoidDelegate delAfterFailNew, bool isInnerBuy = false)
+    public static void Buy(BuyInfo info, AbstractController parent, Constant.VoidStringDelegate delAfterSuccessNew, UIEventListener.VoidDelegate delAfterFailNew = null, bool isInnerBuy = false)
     {
 		// 钱未付成功前不能再次点击支付
 		if(info.TypeCurrency == TypeInfoData.T_RMB && !isInnerBuy) {

@@ -173,7 +173,7 @@ public class MainController : AbstractController
 
     private void Init()
     {
-        AudioUtil.PlayBackgroundMusic();
+        mainView.PlayBackgroundMusic();
     }
 
     public override void Update()

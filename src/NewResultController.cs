@@ -30,6 +30,7 @@ public class NewResultController : AbstractController
 		resultView.delContinue = this.Continue;
 		resultView.delReturnToLevel = this.ReturnToLevel;
 		resultView.delViewOnline = this.ShowOnlineView;
+		delBack = this.ReturnToLevel;
 		
 	}
 	

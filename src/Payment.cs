@@ -128,7 +128,7 @@ public class Payment {
 		}
 	}
 
-	public static void Pay(int buyId, PayResultDelegate callback, int? data){
+	public static void Pay(int buyId, PayResultDelegate callback, int? data = null){
 		currentPayPoint = PaymentSettings.GetPayPointFromBuyID (buyId);
 		Log(TAG, "current paypoint:" + buyId + " => " + currentPayPoint + ",coin:" + GameSettings.CountCoin);
 		UMengConstant.OnEvent("Pay", string.Format("{0}_PayStart_{1}", BuyInfoModel.getCurrentPayInfo().GID, PayWayFormat));

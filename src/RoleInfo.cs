@@ -1,0 +1,6 @@
+/// <summary>
+/// A rival's driver.
+/// </summary>
+public class RoleInfo
+{
+}
