@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class NewItemLevelWidget : MonoBehaviour
 {
-	public const int HEIGHT = 120;
+	public const int HEIGHT = 80;
 
 	public UILabel labelLevel;
 	public UILabel labelTrack;

@@ -320,7 +320,7 @@ public class Payment {
 
 	public static AbstractPayPlugin PayPlugin {
 		get {
-			if (payPlugin == null || currentPayPluginID != CurrentPayWay) {
+			if (currentPayPluginID != CurrentPayWay || payPlugin == null) {
 				payPlugin = CreatePayPlugin (payWay);
 				currentPayPluginID = payWay;
 			}

@@ -2,6 +2,7 @@
 // push, device ids, the build's channel settings). It reports with Debug.Log and decides nothing:
 // every order is answered unpaid on the next frame, the way the native layer answers, unless a
 // test's own call asks for another answer.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class PlatformUtil
@@ -17,6 +18,9 @@ public class PlatformUtil
 	public string model = "StandIn Phone";
 	public string imei = "860000000000001";
 	public string imsi = "460000000000001";
+
+	/// <summary>The online parameters of the analytics SDK: none are set.</summary>
+	public readonly Dictionary<string, string> configParams = new Dictionary<string, string>();
 
 	private string nextPayAnswer = "fail";
 
@@ -142,10 +146,10 @@ public class PlatformUtil
 		Debug.Log("MM " + eventId + " " + message);
 	}
 
-	/// <summary>The online parameters: none are set.</summary>
 	public string UMeng_GetConfigParams(string key)
 	{
-		return string.Empty;
+		string value;
+		return configParams.TryGetValue(key, out value) ? value : string.Empty;
 	}
 
 	public void UMeng_OnEvent(string eventId, string label)

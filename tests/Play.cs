@@ -48,12 +48,15 @@ static class Play
 		type.GetField(field, ANY).SetValue(target is Type ? null : target, value);
 	}
 
-	/// <summary>A new player's launch, through the splash and the preload to the main menu.</summary>
+	/// <summary>
+	/// A new player's launch, through the splash and the preload to the main menu, and past the
+	/// first five seconds in which Payment refuses a new payment.
+	/// </summary>
 	public static void ToMainMenu()
 	{
 		Fresh();
 		Engine.LoadFirstScene("WelcomeScene");
-		Engine.RunSeconds(3);
+		Engine.RunSeconds(6);
 		Assert.Equal("MainScene", Application.loadedLevelName);
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in-only: what the player would see and tap, for the host (play/) and the tests: every
-// active label's text and every clickable object (one with a click delegate), by name path.
+// active label's text and every clickable object (one with a click delegate), by name path. An
+// object is on the screen when its position (its and its parents' local positions) is within it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,11 +14,22 @@ public static class UIScreen
 		return path;
 	}
 
+	public static bool OnScreen(GameObject go)
+	{
+		float x = 0, y = 0;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			x += t.localPosition.x;
+			y += t.localPosition.y;
+		}
+		return go.activeInHierarchy && Mathf.Abs(x) <= Screen.width / 2 && Mathf.Abs(y) <= Screen.height / 2;
+	}
+
 	public static bool IsClickable(GameObject go)
 	{
 		UIEventListener listener = go.GetComponent<UIEventListener>();
 		Collider collider = go.GetComponent<Collider>();
-		return go.activeInHierarchy && listener != null && listener.onClick != null && (collider == null || collider.enabled);
+		return OnScreen(go) && listener != null && listener.onClick != null && (collider == null || collider.enabled);
 	}
 
 	/// <summary>One line a label ("path: text"), a sprite ("path &lt;sprite&gt;") or a clickable object ("[path]").</summary>
@@ -26,7 +38,7 @@ public static class UIScreen
 		List<string> lines = new List<string>();
 		foreach (GameObject go in Engine.AllObjects())
 		{
-			if (!go.activeInHierarchy)
+			if (!OnScreen(go))
 				continue;
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
@@ -40,16 +52,17 @@ public static class UIScreen
 		return lines;
 	}
 
-	/// <summary>The first clickable object whose path is, or ends with, the name given.</summary>
+	/// <summary>The clickable object on top (the last drawn) whose path is, or ends with, the name given.</summary>
 	public static GameObject Find(string target)
 	{
+		GameObject found = null;
 		foreach (GameObject go in Engine.AllObjects())
 		{
 			string path = PathOf(go);
-			if (IsClickable(go) && (path == target || path.EndsWith("/" + target) || go.name == target))
-				return go;
+			if (IsClickable(go) && (path == target || path.EndsWith("/" + target)))
+				found = go;
 		}
-		return null;
+		return found;
 	}
 
 	public static bool Click(string target)
