@@ -78,14 +78,14 @@ static class Play
 		return UIScreen.Find(name) != null;
 	}
 
-	/// <summary>The text of the first active label whose path ends with the one given.</summary>
+	/// <summary>The text of the first label on the screen whose path ends with the one given.</summary>
 	public static string Label(string path)
 	{
 		foreach (GameObject go in Engine.AllObjects())
 		{
 			UILabel label = go.GetComponent<UILabel>();
 			string full = UIScreen.PathOf(go);
-			if (label != null && go.activeInHierarchy && (full == path || full.EndsWith("/" + path)))
+			if (label != null && UIScreen.OnScreen(go) && (full == path || full.EndsWith("/" + path)))
 				return label.text;
 		}
 		return null;
