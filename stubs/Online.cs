@@ -44,6 +44,7 @@ public class OnlineController
 	private readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
 	private readonly List<Contest> contests = new List<Contest>();
 	private readonly HashSet<string> blackList = new HashSet<string>();
+	private TimeSpan passed = TimeSpan.Zero;
 
 	public static OnlineController Instance
 	{
@@ -96,6 +97,17 @@ public class OnlineController
 		contest.costValue = costValue;
 		contest.skillPoint = skillPoint;
 		contests.Add(contest);
+	}
+
+	/// <summary>Tests: the server's clock moves on, as the days pass.</summary>
+	public void PassTime(TimeSpan span)
+	{
+		passed += span;
+	}
+
+	private DateTime Now
+	{
+		get { return DateTime.Now + passed; }
 	}
 
 	private static string UserId
@@ -154,7 +166,7 @@ public class OnlineController
 	public void SendAwardRankResult(int contestId, float time)
 	{
 		Contest contest = contests[contestId];
-		if (DateTime.Now < contest.begin || DateTime.Now >= contest.end)
+		if (Now < contest.begin || Now >= contest.end)
 			return;
 		KeyValuePair<string, float> best;
 		if (!contest.times.TryGetValue(UserId, out best) || time < best.Value)
@@ -169,7 +181,7 @@ public class OnlineController
 	public List<EntityAwardRank> QueryAwardRanks()
 	{
 		List<EntityAwardRank> list = new List<EntityAwardRank>();
-		DateTime now = DateTime.Now;
+		DateTime now = Now;
 		foreach (Contest contest in contests)
 		{
 			EntityAwardRank entity = new EntityAwardRank();
