@@ -38,7 +38,7 @@ public class AbstractController : MonoBehaviour
 				controller.Remove();
 	}
 
-	public static AbstractController TopView
+	private static AbstractController TopView
 	{
 		get
 		{

@@ -19,11 +19,6 @@ public class CarInfo
 		this.mClassTypeId = classTypeId;
 	}
 
-	public int Id
-	{
-		get { return mId; }
-	}
-
 	public int GID
 	{
 		get { return mGID; }

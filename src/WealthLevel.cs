@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A wealth level: it starts at wealthBegin coins and multiplies the rewards by multiples.
+/// A wealth level: it starts at wealthBegin coins; multiples is its bonus, shown in the achievement dialog.
 /// </summary>
 public class WealthLevel
 {

@@ -183,7 +183,7 @@ public class RaceRulesTests
 		Assert.Equal(90f, LevelInfoData.datas[0].RecordTime);
 		Assert.Equal("Coins +800", Play.Label("labelRewardCoin"));
 		Race(0, 2, 90);
-		Assert.Equal(i18n.GetString(17) == Play.Label("labelRecord"), false);
+		Assert.NotEqual(i18n.GetString(17), Play.Label("labelRecord"));
 		Assert.Equal("Coins +0", Play.Label("labelRewardCoin"));
 		Race(0, 1, 95);
 		Assert.Equal("Coins +300", Play.Label("labelRewardCoin"));
