@@ -55,7 +55,6 @@ namespace UnityEngine
 
 		public bool allowSceneActivation { get; set; }
 		public float progress { get; private set; }
-		public bool isDone { get; private set; }
 
 		internal void Advance()
 		{
@@ -67,7 +66,6 @@ namespace UnityEngine
 			else if (allowSceneActivation)
 			{
 				progress = 1f;
-				isDone = true;
 				Engine.loading.Remove(this);
 				Engine.RequestLevel(level);
 			}
@@ -96,11 +94,6 @@ namespace UnityEngine
 			return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static void SetInt(string key, int value)
 		{
 			values[key] = value;
@@ -110,11 +103,6 @@ namespace UnityEngine
 		{
 			object value;
 			return values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
-		}
-
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
 		}
 
 		public static void SetString(string key, string value)
