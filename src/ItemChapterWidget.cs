@@ -139,13 +139,9 @@ public class ItemChapterWidget : AbstractWidget {
 
 	void GotoExamView(GameObject btn)
 	{
-		// index is clamped to the last exam so the page index stays within the exam list. The
-		// stored exam page is index - 1, so chapter 0 gives -1.
-		if (index >= LevelInfoManager.GetExamChapter().LevelInfos.Count)
-		{
-			index = LevelInfoManager.GetExamChapter().LevelInfos.Count - 1;
-		}
-		GameSettings.IndexExamPage = index - 1;
+		// The stored exam page is index - 1, kept within the exam list: the exam chapter (index 9)
+		// leads to the last exam, whose licence its hint names.
+		GameSettings.IndexExamPage = Mathf.Clamp(index - 1, 0, LevelInfoManager.GetExamChapter().LevelInfos.Count - 1);
 		SceneConstant.ShowCommonScene(2);
 	}
 
@@ -282,8 +278,7 @@ public class ItemChapterWidget : AbstractWidget {
 	}
 	
 	public ChapterInfo ChapterInfo {
-		// Looked up fresh on every access by index, so after GotoExamView clamps index this
-		// returns a different chapter.
+		// Looked up fresh on every access by index.
 		get {return LevelInfoManager.GetChapterInfoById(index);}
 	}
 

@@ -153,7 +153,7 @@ public class ItemExamWidget : AbstractWidget {
 	}
 	
 	public void OnFinished() {
-		GameSettings.IndexLevelPage = index;
+		GameSettings.IndexExamPage = index;
 		view.UpdateIndexTip();
 	}
 	

@@ -151,6 +151,28 @@ public class LevelMapTests
 		Play.Click("chapter4/panLock/btnLockChapter");
 		Assert.Equal("Silver Licence", Play.Label("ItemExam/labelTitle"));
 	}
+
+	[Fact]
+	public void TheExamsKeepTheMapsPageAndTheExamChapterLeadsToTheLegendLicence()
+	{
+		Play.ToMainMenu();
+		Play.Click("btnOffline");
+		Play.Click("imgNext");
+		Play.Back();
+		Play.Click("btnExam");
+		for (int i = 0; i < 4; i++)
+			Play.Click("imgNext");
+		Play.Back();
+		Play.Click("btnOffline");
+		Assert.Equal(1, GameSettings.IndexLevelPage);
+		Assert.NotNull(Play.Label("chapter2/labelTitle"));
+
+		for (int i = 1; i < 9; i++)
+			Play.Click("imgNext");
+		Assert.Equal("Or win the Legend licence to open it", Play.Label("chapter10/panLock/labelExamHint"));
+		Play.Click("chapter10/panLock/btnLockChapter");
+		Assert.Equal("Legend Licence", Play.Label("ItemExam/labelTitle"));
+	}
 }
 
 public class CarViewTests
