@@ -13,6 +13,8 @@ public class CarController : AbstractController
 	void Awake()
 	{
 		carView = GetComponent<CarView>();
+		carView.delSelectPrev = SelectPrev;
+		carView.delSelectNext = SelectNext;
 		carView.delBack = Back;
 		carView.delStart = StartRace;
 	}
@@ -20,6 +22,23 @@ public class CarController : AbstractController
 	void Start()
 	{
 		PushView(this);
+	}
+
+	void SelectPrev(GameObject button)
+	{
+		SelectCar(-1);
+	}
+
+	void SelectNext(GameObject button)
+	{
+		SelectCar(1);
+	}
+
+	void SelectCar(int step)
+	{
+		CarInfoManager.SelectOwnedCar(step);
+		carView.ShowCar();
+		SceneConstant.CommonController.ShowCarView();
 	}
 
 	void StartRace(GameObject button)

@@ -24,4 +24,18 @@ public class CarInfoManager
 	{
 		return CarInfoData.datas[PlayerPrefs.GetInt(CURRENT_CAR_ID, 0)];
 	}
+
+	/// <summary>
+	/// Steps, wrapping round, to the previous (-1) or next (1) car that is not locked and makes it
+	/// the current car; the first car is never locked, so with no other car it stays.
+	/// </summary>
+	public static void SelectOwnedCar(int step)
+	{
+		int count = CarInfoData.datas.Length;
+		int id = PlayerPrefs.GetInt(CURRENT_CAR_ID, 0);
+		do
+			id = (id + step + count) % count;
+		while (CarInfoData.datas[id].IsLocked());
+		PlayerPrefs.SetInt(CURRENT_CAR_ID, id);
+	}
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The car view: the player's car, and the race about to start when a level is selected.
+/// The car view: the player's car, stepped among the cars the player owns, and the race about to
+/// start when a level is selected.
 /// </summary>
 public class CarView : AbstractView
 {
@@ -12,7 +13,11 @@ public class CarView : AbstractView
 	public UILabel labelCarClass;
 	public UILabel labelLevel;
 	public LabelButtonWidget btnStart;
+	public ImageButtonWidget imgPrev;
+	public ImageButtonWidget imgNext;
 
+	public UIEventListener.VoidDelegate delSelectPrev;
+	public UIEventListener.VoidDelegate delSelectNext;
 	public UIEventListener.VoidDelegate delBack;
 	public UIEventListener.VoidDelegate delStart;
 
@@ -28,10 +33,9 @@ public class CarView : AbstractView
 		titleBar.btnBack.SetDelegate(delBack);
 		titleBar.SetNeededController(GetComponent<CarController>(), SceneConstant.CommonController);
 		titleBar.SetStateSingleLine(i18n.GetString(835), null);
-
-		CarInfo car = CarInfoManager.GetCurrentCarInfo();
-		labelCarName.text = car.CarName;
-		labelCarClass.text = string.Format(i18n.GetString(836), car.ClassType.ClassTypeName);
+		imgPrev.SetDelegate(delSelectPrev);
+		imgNext.SetDelegate(delSelectNext);
+		ShowCar();
 
 		LevelInfo level = LevelInfoManager.GetSelectedLevelInfo();
 		if (level == null)
@@ -47,5 +51,12 @@ public class CarView : AbstractView
 			btnStart.SetLabel(838);
 			btnStart.SetDelegate(delStart);
 		}
+	}
+
+	public void ShowCar()
+	{
+		CarInfo car = CarInfoManager.GetCurrentCarInfo();
+		labelCarName.text = car.CarName;
+		labelCarClass.text = string.Format(i18n.GetString(836), car.ClassType.ClassTypeName);
 	}
 }

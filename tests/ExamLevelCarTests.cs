@@ -202,6 +202,29 @@ public class CarViewTests
 		Assert.Same(LevelInfoData.datas[0], RaceGhostManager.config.levelInfo);
 		Assert.False(SceneConstant.isAwardRank);
 	}
+
+	[Fact]
+	public void PreviousAndNextStepAmongTheOwnedCarsAndALevelRacesTheChosenOne()
+	{
+		Play.ToMainMenu();
+		ShopInfo bigGift = ShopInfoData.datas[76];
+		foreach (int car in new[] { bigGift.GoodAmountOrId, bigGift.GoodAmountOrId2, bigGift.GoodAmountOrId3 })
+			CarInfoManager.GetCarInfoById(car).UnlockCarImmediately(null);
+		Play.Click("btnGarage");
+		Play.Click("ViewCar/imgNext");
+		Assert.Equal("Veloce V13", Play.Label("ViewCar/labelCarName"));
+		Assert.Equal("Class S", Play.Label("ViewCar/labelCarClass"));
+		Assert.Contains(Engine.AllObjects(), go => go.name == "veloce" && go.activeSelf);
+		Play.Click("ViewCar/imgPrev");
+		Play.Click("ViewCar/imgPrev");
+		Assert.Equal("Shelby", Play.Label("ViewCar/labelCarName"));
+
+		Play.Back();
+		Play.Click("btnOffline");
+		Play.Click("chapter1/level1");
+		Play.Click("ViewCar/btnStart");
+		Assert.Equal("Shelby", Play.Label("Loading/panelWidgetInfo/labelCarName"));
+	}
 }
 
 public class ExamLevelRulesTests
