@@ -21,13 +21,16 @@ public class Constant
 
 	public static readonly bool isRealPay = true;
 
-	/// <summary>The trial check: true once 30 days have passed since the first launch.</summary>
+	/// <summary>
+	/// The trial check: true once 30 days have passed since the first launch. The first launch is
+	/// stored in the phone's language, so its decimal separator may be a comma or a point.
+	/// </summary>
 	public static bool IsDeadTime()
 	{
 		string firstLaunch = GameSettings.FirstLaunchTime;
 		if (string.IsNullOrEmpty(firstLaunch))
 			return false;
 		double now = new System.TimeSpan(System.DateTime.Now.Ticks).TotalSeconds;
-		return now - double.Parse(firstLaunch) >= TRIAL_SECONDS;
+		return now - double.Parse(firstLaunch.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) >= TRIAL_SECONDS;
 	}
 }

@@ -17,7 +17,7 @@ public class GameSettings
 	private const string SIGN_IN_DATE_TIME = "SignInDataTime";
 	private const string LOGIN_DAY_COUNT = "LoginDayCount";
 	private const string GRAVITY_SENSOR_ENABLE = "GravitySensorEnable";
-	private const string MUSIC_SWITCH = "MusicSwitch";
+	private const string MUSIC_SWITCH = "sound_switch";
 	private const string CONTROL_WAY = "ControlWay";
 	private const string DRIVE_VIEW = "DriveView";
 	private const string INDEX_EXAM_PAGE = "IndexExamPage";

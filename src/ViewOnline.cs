@@ -14,7 +14,7 @@ public class ViewOnline : AbstractController
 	}
 
 	public static int CurrentLevel { get; set; }
-	public static int CurrentExam { get; set; }
+	public static int CurrentExam { get; set; } = LevelInfoData.FIRST_EXAM_ID;
 
 	public UILabel labelTitle;
 	public UILabel[] labelRow;

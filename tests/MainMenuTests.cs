@@ -144,6 +144,8 @@ public class MainMenuTests
 		// The next launch keeps them: the music stays off.
 		Set(typeof(MainController), "isFirstIn", true);
 		Application.LoadLevel("WelcomeScene");
+		Engine.Frame();
+		Assert.False(Object.FindObjectOfType<Welcome>().sound.enabled);
 		Engine.RunSeconds(6);
 		Assert.False(GameObject.FindGameObjectWithTag("SoundBackground").audio.isPlaying);
 	}
@@ -158,21 +160,28 @@ public class MainMenuTests
 	{
 		Play.ToMainMenu();
 		ArchiveInfoManager.AddSkillPoint(1200);
+		LevelInfoData.datas[0].SaveRecord(new RaceRegister { totalTime = 80 });
+		LevelInfoData.datas[LevelInfoData.FIRST_EXAM_ID].SaveRecord(new RaceRegister { totalTime = 100 });
 		OnlineController.Instance.UpdateAll();
 		Play.Click("btnOnline");
 		Assert.Equal("Skill", Play.Label("ViewOnline/labelTitle"));
 		Assert.Equal("1. " + GameSettings.HeroName + "  1200", Play.Label("ViewOnline/labelRow"));
 		Play.Click("ViewOnline/btnLevel");
-		Assert.Equal(i18n.GetString(832), Play.Label("ViewOnline/labelRow"));
+		Assert.Equal("1. " + GameSettings.HeroName + "  1:20.00", Play.Label("ViewOnline/labelRow"));
+		Play.Click("ViewOnline/btnExam");
+		Assert.Equal("1. " + GameSettings.HeroName + "  1:40.00", Play.Label("ViewOnline/labelRow"));
 		Play.Back();
 		Assert.Null(Object.FindObjectOfType<ViewOnline>());
 	}
 
-	[Fact]
-	public void AfterTheTrialTheMainMenuQuits()
+	[Theory]
+	[InlineData('.')]
+	[InlineData(',')]
+	public void AfterTheTrialTheMainMenuQuitsWhateverTheDecimalSeparator(char separator)
 	{
 		Play.Fresh();
-		GameSettings.FirstLaunchTime = (new System.TimeSpan(System.DateTime.Now.Ticks).TotalSeconds - 31 * 86400) + "";
+		double firstLaunch = new System.TimeSpan(System.DateTime.Now.Ticks).TotalSeconds - 31 * 86400 + 0.5;
+		GameSettings.FirstLaunchTime = firstLaunch.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace('.', separator);
 		Engine.LoadFirstScene("WelcomeScene");
 		Engine.RunSeconds(3);
 		Assert.Equal("MainScene", Application.loadedLevelName);

@@ -10,6 +10,9 @@ static class Play
 {
 	private const BindingFlags ANY = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+	/// <summary>The ranking's exam as a launch starts it, read before any test passes an exam.</summary>
+	private static readonly int launchExam = ViewOnline.CurrentExam;
+
 	/// <summary>
 	/// An empty world and a new player. The game's tables keep their state in memory from the
 	/// first read, as on a phone between two launches of the same process; they are set back to
@@ -39,6 +42,8 @@ static class Play
 		LevelInfoManager.SetSelectedLevelInfo(-1);
 		SceneConstant.isAwardRank = false;
 		AwardRankManager.Instance.CurrentItem = 0;
+		ViewOnline.CurrentLevel = 0;
+		ViewOnline.CurrentExam = launchExam;
 		ShopInfoData.datas = ShopInfoData.smsDatas;
 	}
 
