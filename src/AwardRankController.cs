@@ -37,6 +37,12 @@ public class AwardRankController : AbstractController
 		EntityAwardRank entity = AwardRankManager.CurrentEntity;
 		if (entity.state == 1)
 		{
+			// The licence that the page names (a paid entry with a skillPoint below 10) is needed first.
+			if (entity.costType != 0 && entity.skillPoint < 10 && entity.skillPoint > ArchiveInfoManager.GetCurrentArchivement().Id)
+			{
+				ToastWidget.Toast(string.Format(i18n.GetString(225), ArchiveInfoManager.GetArchivementById((int)entity.skillPoint).ArchiveName));
+				return;
+			}
 			// costType 1 is paid in coins; any other entry is free.
 			if (entity.costType == 1 && !GameSettings.SubCountCoin(entity.costValue))
 			{

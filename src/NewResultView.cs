@@ -105,7 +105,12 @@ public class NewResultView : AbstractView
 
 			ChapterInfo chapter = LevelInfoManager.GetChapterInfoById(info.ChapterId);
 			if (info.ChapterId == ChapterInfoData.CPT_EXAM)
+			{
+				// The licence raises the skill points to its threshold; the figure shown counts it.
+				int skillPointBefore = ArchiveInfoManager.SkillPoint;
 				ArchiveInfoData.datas[info.Id - LevelInfoData.FIRST_EXAM_ID + 1].ObtainByExam();
+				skillPoint += ArchiveInfoManager.SkillPoint - skillPointBefore;
+			}
 			else if (info.Id % LevelInfoData.LEVELS_PER_CHAPTER == chapter.CurrentUnlockLevel)
 				chapter.UnlockNextLevel();
 		}

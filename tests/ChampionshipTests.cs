@@ -50,6 +50,7 @@ public class ChampionshipTests
 	{
 		Play.ToMainMenu();
 		GameSettings.AddCountCoin(500);
+		ArchiveInfoManager.AddSkillPoint(1000);
 		Play.Click("btnAwardRank");
 		Play.Click("contest1/objStart/btnStart");
 		Assert.Equal(0, GameSettings.CountCoin);
@@ -85,10 +86,23 @@ public class ChampionshipTests
 	public void AnOpenContestNeedsItsEntryInCoins()
 	{
 		Play.ToMainMenu();
+		ArchiveInfoManager.AddSkillPoint(1000);
 		Play.Click("btnAwardRank");
 		Play.Click("contest1/objStart/btnStart");
 		Assert.Equal("CommonScene", Application.loadedLevelName);
 		Assert.True(Play.Shows(string.Format(i18n.GetString(840), 500)));
+	}
+
+	[Fact]
+	public void AnOpenContestNeedsTheLicenceItShowsBeforeAnyCoinIsTaken()
+	{
+		Play.ToMainMenu();
+		GameSettings.AddCountCoin(800);
+		Play.Click("btnAwardRank");
+		Play.Click("contest1/objStart/btnStart");
+		Assert.Equal("CommonScene", Application.loadedLevelName);
+		Assert.Equal("Licence needed: Novice", Play.Label("toast"));
+		Assert.Equal(800, GameSettings.CountCoin);
 	}
 
 	[Fact]

@@ -61,6 +61,7 @@ public class RaceTests
 		RaceManager.instance.Finish(1, 100);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal("Passed!", Play.Label("labelResult"));
+		Assert.Equal("Skill points +1000", Play.Label("labelRewardSkillPoint"));
 		Assert.True(ArchiveInfoData.datas[1].IsObtainedByExam);
 		Assert.False(LevelInfoManager.IsExamBuyed(LevelInfoData.FIRST_EXAM_ID));
 
