@@ -47,6 +47,11 @@ public class NewTitleBarInfoWidget : MonoBehaviour
 		UpdateData();
 	}
 
+	void Start()
+	{
+		GetComponent<DrawerAnimationWidget>().In();
+	}
+
 	private void InitPacks(LabelButtonWidget[] buttons, int firstShopId)
 	{
 		for (int i = 0; i < buttons.Length; i++)

@@ -77,13 +77,18 @@ public class ExamTests
 		Play.ToMainMenu();
 		Play.Click("btnExam");
 		Assert.Equal("0", Play.Label("ViewExam/titleBar/labelCoin"));
+		Assert.False(Play.CanClick("panelCoinShop/btnCoinPack"));
 		Play.Click("ViewExam/titleBar/btnCoin");
 		NewTitleBarInfoWidget bar = Object.FindObjectOfType<NewTitleBarInfoWidget>();
 		Assert.Equal(bar.panelCoinShop.positionOffSetIn, bar.panelCoinShop.GetComponent<UIAnchor>().pixelOffset);
 		Assert.Equal("2000 coins: 4 yuan", bar.btnCoinPack[0].label.text);
+		Assert.True(Play.CanClick("panelCoinShop/btnCoinPack"));
 		Play.Click("ViewExam/titleBar/btnN2O");
 		Assert.Equal(bar.panelN2OShop.positionOffSetIn, bar.panelN2OShop.GetComponent<UIAnchor>().pixelOffset);
 		Assert.NotEqual(bar.panelCoinShop.positionOffSetIn, bar.panelCoinShop.GetComponent<UIAnchor>().pixelOffset);
+		Assert.False(Play.CanClick("panelCoinShop/btnCoinPack"));
+		Assert.True(Play.CanClick("panelN2OShop/btnN2OPack"));
+		Assert.True(Play.CanClick("ViewExam/titleBar/btnBack"));
 
 		Play.Back();
 		Assert.Equal("CommonScene", Application.loadedLevelName);

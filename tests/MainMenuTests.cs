@@ -3,10 +3,13 @@ using Xunit;
 
 public class MainMenuTests
 {
+	/// <summary>Whether the drawer is in; only then are its buttons on the screen.</summary>
 	private static bool DrawerOpen()
 	{
 		MainView view = Object.FindObjectOfType<MainView>();
-		return view.panelAvatar.positionOffSetIn == view.drawerAvatar.GetComponent<UIAnchor>().pixelOffset;
+		bool open = view.panelAvatar.positionOffSetIn == view.drawerAvatar.GetComponent<UIAnchor>().pixelOffset;
+		Assert.Equal(open, Play.CanClick("drawerAvatar/btnClose"));
+		return open;
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class RaceTests
 		Assert.Equal("Stars 3/3", Play.Label("labelStars"));
 		Assert.Equal("Coins +900", Play.Label("labelRewardCoin"));
 		Assert.Equal("Skill points +500", Play.Label("labelRewardSkillPoint"));
-		Assert.Equal("2. Rival 1  1:21.50", UIScreen.Describe().Find(l => l.Contains("labelRacer: 2.")).Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]);
+		Assert.Equal("2. Rival 1  1:21.50", UIScreen.Describe().Find(l => l.Contains("labelRacer#2: ")).Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]);
 
 		Play.Click("btnReturn");
 		Assert.True(Play.CanClick("chapter1/level2"));
