@@ -13,8 +13,16 @@ public class ViewOnline : AbstractController
 		Exam
 	}
 
+	private static int currentExam = LevelInfoData.FIRST_EXAM_ID;
+
 	public static int CurrentLevel { get; set; }
-	public static int CurrentExam { get; set; } = LevelInfoData.FIRST_EXAM_ID;
+
+	/// <summary>The exam whose ranking the Exams tab shows: the first exam until one is passed.</summary>
+	public static int CurrentExam
+	{
+		get { return currentExam; }
+		set { currentExam = value; }
+	}
 
 	public UILabel labelTitle;
 	public UILabel[] labelRow;
