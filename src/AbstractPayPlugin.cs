@@ -10,7 +10,7 @@ public abstract class AbstractPayPlugin
 	{
 		BuyInfo info = BuyInfoModel.getCurrentPayInfo();
 		string code = GetPayPointCode(payPointNum);
-		PlatformUtil.Instance.Pay_Order(BuyInfoModel.GetItemName(info), code ?? info.GID.ToString(), string.Format("{0:F2}", info.Currency / 100), string.Empty);
+		PlatformUtil.Instance.Pay_Order(BuyInfoModel.GetItemName(info), code ?? info.GID.ToString(), string.Format("{0:F2}", info.Currency / 100f), string.Empty);
 	}
 
 	/// <summary>The pay way's code of the pay point; null where the pay way has no table.</summary>

@@ -17,7 +17,7 @@ public class BuyInfoModel
     public static void Buy(BuyInfo info, AbstractController parent, Constant.VoidStringDelegate delAfterSuccessNew, UIEventListener.VoidDelegate delAfterFailNew = null, bool isInnerBuy = false)
     {
 		// 钱未付成功前不能再次点击支付
-		if(info.TypeCurrency == TypeInfoData.T_RMB && !isInnerBuy) {
+		if(info != null && info.TypeCurrency == TypeInfoData.T_RMB && !isInnerBuy) {
 			if(!Payment.CancelPay()) {
 				Debug.Log("Has payment in processing....");
 				if(delAfterFailNew != null) {
@@ -29,7 +29,7 @@ public class BuyInfoModel
 		buyInfo = info;	parentController = parent;		
 		delAfterSuccess = delAfterSuccessNew;		delAfterFail = delAfterFailNew;
 		
-        Debug.Log("buyinfo : name :" + info.Name);
+        Debug.Log("buyinfo : name :" + (info != null ? info.Name : null));
 
         if (!isInnerBuy)
         {

@@ -44,9 +44,8 @@ public class DialogBuyWithCoinView : AbstractView {
 		// The shortfall is productCoins minus current coins and is negative if the player already
 		// has enough.
 		labelLackCoin.text = string.Format (i18n.GetString (520), productCoins, productCoins-GameSettings.CountCoin);
-		// PharseCurrency is divided by 100 with integer division, e.g. 600 shows as 6, and 650
-		// also as 6.
-		string suggestMsg = string.Format (i18n.GetString (521), suggest.PharseCurrency / 100, suggest.GoodAmountOrId);
+		// PharseCurrency is in fen: 600 shows as 6, and 650 as 6.5.
+		string suggestMsg = string.Format (i18n.GetString (521), suggest.PharseCurrency / 100f, suggest.GoodAmountOrId);
 		labelSuggestCoin.text = suggestMsg;
 
 

@@ -26,8 +26,8 @@ public class ExamController : AbstractController {
 		examView.delShowCarSelect = this.ShowDetail;
 		examView.delBack = this.Back;
 
-        // commonController is still null here because Init has not run; the view gets it later
-        // through SetNeededController.
+        // commonController is still null here because Init has not run; Init hands it to the
+        // view.
         examView.commonController = commonController;
 		
 		// Touches in the top sixth of the screen are ignored so the title bar stays usable.
@@ -167,6 +167,7 @@ public class ExamController : AbstractController {
 	public void Init(CommonController controller) 
 	{
 		commonController = controller;
+		examView.commonController = controller;
 
 		if(commonController)
 			commonController.HideCarView();

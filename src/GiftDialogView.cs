@@ -35,7 +35,7 @@ public class GiftDialogView : AbstractView
 		{
 			labelContent.text = string.Format(i18n.GetString(735), giftInfo.GoodAmountOrId, giftInfo.GoodAmountOrId2);
 		}
-		labelPrice.text = string.Format(i18n.GetString(737), giftInfo.PharseCurrency / 100);
+		labelPrice.text = string.Format(i18n.GetString(737), giftInfo.PharseCurrency / 100f);
 		btnConfirm.SetLabel(738);
 		btnClose.SetDelegate(delClose);
 	}

@@ -274,13 +274,12 @@ public class LoadingView : AbstractView
     {
         if (waitForCountdown)
         {
-            // The countdown keeps running after it reaches zero, and the click handler runs on
-            // every frame while it stays at or below zero.
+            // At zero the click handler runs once: it stops the countdown.
             countdown -= Time.deltaTime;
             if (countdown <= 0f)
             {
-                // This invokes the handler assigned in RefreshProgress(delegate) directly. It
-                // throws if that handler is null.
+                // This invokes the handler assigned in RefreshProgress(delegate). It throws if
+                // the delegate given there is null.
                 UIEventListener.Get(container).onClick(null);
             }
             else
@@ -310,7 +309,7 @@ public class LoadingView : AbstractView
     public void RefreshProgress(UIEventListener.VoidDelegate delClickToContinue)
     {
         tween.from = new Color(1,1,1);
-		UIEventListener.Get(container).onClick = delClickToContinue;
+		UIEventListener.Get(container).onClick = delegate(GameObject go) { waitForCountdown = false; delClickToContinue(go); };
         if (SceneConstant.isAwardRank && !RaceManager.IsNormal)
         {
             UIEventListener.Get(container).onClick(null);

@@ -204,8 +204,6 @@ public class NewResultController : AbstractController
 		
         if (!SceneConstant.isAwardRank)
         {
-            GameSettings.MaxRaceLevelPassed = info.GID;//解锁下一关卡
-             Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~"+GameSettings.MaxRaceLevelPassed);
             LevelInfoManager.UseExam(info.Id);
 
             NGUITools.PlaySound(resultAudio, NGUITools.soundVolume);
@@ -285,6 +283,9 @@ public class NewResultController : AbstractController
             float rec = info.RecordTime;
             if (isPass)
             {
+                if (info.GID > GameSettings.MaxRaceLevelPassed)
+                    GameSettings.MaxRaceLevelPassed = info.GID;
+                Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~"+GameSettings.MaxRaceLevelPassed);
                 if (rec <= 0 || (hero.totalTime < rec))
                 {
                     info.SaveRecord(hero);

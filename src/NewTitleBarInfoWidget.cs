@@ -57,7 +57,7 @@ public class NewTitleBarInfoWidget : MonoBehaviour
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			ShopInfo pack = ShopInfoData.datas[firstShopId + i];
-			buttons[i].SetLabel(string.Format(i18n.GetString(739), BuyInfoModel.GetItemName(pack.BuyInfo), pack.PharseCurrency / 100));
+			buttons[i].SetLabel(string.Format(i18n.GetString(739), BuyInfoModel.GetItemName(pack.BuyInfo), pack.PharseCurrency / 100f));
 			buttons[i].SetDelegate(delegate { BuyInfoModel.Buy(pack.BuyInfo, controller, PackBought); });
 		}
 	}

@@ -7,7 +7,7 @@ public class PayAnd_ALIPAY : AbstractPayPlugin {
 	public override void  Pay(int payPointNum)
 	{
 		string name = BuyInfoModel.GetItemName(BuyInfoModel.getCurrentPayInfo()) + string.Format(i18n.GetString(324), ALI_DISCOUNT * 10);
-		PlatformUtil.Instance.Pay_Order (name, BuyInfoModel.getCurrentPayInfo().GID.ToString(), string.Format("{0:F2}", BuyInfoModel.getCurrentPayInfo().Currency / 100 * ALI_DISCOUNT), string.Empty);
+		PlatformUtil.Instance.Pay_Order (name, BuyInfoModel.getCurrentPayInfo().GID.ToString(), string.Format("{0:F2}", BuyInfoModel.getCurrentPayInfo().Currency / 100f * ALI_DISCOUNT), string.Empty);
 	}
 
 	public override int HandleFailedCode(string codeStr){

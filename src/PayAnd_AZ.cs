@@ -4,7 +4,7 @@ public class PayAnd_AZ : AbstractPayPlugin {
 
 	public override void  Pay(int payPointNum)
 	{
-		PlatformUtil.Instance.Pay_Order (BuyInfoModel.GetItemName(BuyInfoModel.getCurrentPayInfo()), BuyInfoModel.getCurrentPayInfo().GID.ToString(), string.Format("{0:F2}", BuyInfoModel.getCurrentPayInfo().Currency / 100), string.Empty);
+		PlatformUtil.Instance.Pay_Order (BuyInfoModel.GetItemName(BuyInfoModel.getCurrentPayInfo()), BuyInfoModel.getCurrentPayInfo().GID.ToString(), string.Format("{0:F2}", BuyInfoModel.getCurrentPayInfo().Currency / 100f), string.Empty);
 	}
 
 	public override int HandleFailedCode(string codeStr){

@@ -30,7 +30,7 @@ public class PayResult : MonoBehaviour {
 			}
 			realPay = realPay && Constant.isRealPay;
 			if (realPay){
-				UMengConstant.Pay((double)(BuyInfoModel.getCurrentPayInfo().Currency/100), 1);
+				UMengConstant.Pay(BuyInfoModel.getCurrentPayInfo().Currency/100.0, 1);
 				UMengConstant.OnEvent("Pay", string.Format("{0}_PayOK_{1}", BuyInfoModel.getCurrentPayInfo().GID, Payment.PayWayFormat));
 
 				if (GameSettings.IsCharged == -1) {

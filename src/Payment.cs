@@ -168,6 +168,9 @@ public class Payment {
 		PayResultDelegate callback = currentCallback;
 		currentCallback = null;
 		Log ("Payment", "before callback:" + callback + ",coin:" + GameSettings.CountCoin);
+		if(callback == null){
+			return;
+		}
 
 		if(isSuccess){
 			UpdatePayedRMB();

@@ -96,6 +96,11 @@ public class PurchaseTests
 		Assert.Equal(500, GameSettings.CountCoin);
 		Assert.False(ChapterInfoData.datas[1].IsLocked());
 		Assert.True(told);
+
+		// With nothing to buy, the caller goes on at once.
+		bool goneOn = false;
+		BuyInfoModel.Buy(null, Object.FindObjectOfType<MainController>(), msg => goneOn = true);
+		Assert.True(goneOn);
 	}
 
 	[Fact]
@@ -115,6 +120,10 @@ public class PurchaseTests
 		Assert.Equal(1600, GameSettings.CountCoin);
 		Assert.NotNull(bought);
 		Assert.Equal(1, GameSettings.IsCharged);
+		Assert.Equal(400, Payment.CurrencyPayedBy3RD);
+
+		// The same result reported twice is neither counted nor answered again.
+		GameObject.FindGameObjectWithTag("ObjPay").SendMessage("onPayResult", "success");
 		Assert.Equal(400, Payment.CurrencyPayedBy3RD);
 		Play.NoScriptErrors();
 	}

@@ -73,6 +73,24 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void TheLoadingScreenGoesOnOnceWhetherTappedOrAtTheCountdownsEnd()
+	{
+		foreach (bool tap in new[] { true, false })
+		{
+			Play.ToMainMenu();
+			Play.Click("btnOffline");
+			Play.Click("chapter1/level1");
+			Play.Click("ViewCar/btnStart");
+			int goneOn = 0;
+			Object.FindObjectOfType<LoadingView>().RefreshProgress(go => goneOn++);
+			if (tap)
+				Play.Click("Loading/container");
+			Engine.RunSeconds(11);
+			Assert.Equal(1, goneOn);
+		}
+	}
+
+	[Fact]
 	public void RetryRunsTheRaceAgainAndAnExamBuysItsTicketFirst()
 	{
 		Play.ToMainMenu();
@@ -161,6 +179,8 @@ public class RaceRulesTests
 		Race(1, 1, trial.TimeLimitPassStandard[1] + 1);
 		Assert.Equal("Stars 1/3", Play.Label("labelStars"));
 		Assert.Equal("Passed!", Play.Label("labelResult"));
+		// Passing an earlier level keeps the furthest level passed.
+		Assert.Equal(LevelInfoData.datas[3].GID, GameSettings.MaxRaceLevelPassed);
 	}
 
 	[Fact]
@@ -170,6 +190,7 @@ public class RaceRulesTests
 		Race(LevelInfoData.FIRST_EXAM_ID + 1, 2, 60);
 		Assert.Equal("Failed", Play.Label("labelResult"));
 		Assert.False(ArchiveInfoData.datas[2].IsObtainedByExam);
+		Assert.Equal(0, GameSettings.MaxRaceLevelPassed);
 		Race(LevelInfoData.FIRST_EXAM_ID + 1, 1, 60);
 		Assert.True(ArchiveInfoData.datas[2].IsObtainedByExam);
 		Assert.Equal(4000, ArchiveInfoManager.SkillPoint);
