@@ -5,7 +5,7 @@ public class AIInfoManager {
 	/// matching row.
 	/// </summary>
 	public static AIInfo[] GetAIInfosByLevelId(int levelId) {
-		if(levelId < 0 || levelId >= 63) {
+		if(levelId < 0 || levelId >= LevelInfoData.LEVEL_COUNT) {
 			return null;
 		}
 		// Each row is matched by the LevelId of its first entry only, so every entry in a row must
