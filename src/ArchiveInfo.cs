@@ -60,11 +60,11 @@ public class ArchiveInfo {
 	
 	public string IconLarge {
 		get {
-			if(mId < 4) {
+			if(mId < ArchiveInfoData.RANK_5) {
 				return mIcon;
 			} else {
 				// Medals with id 4 and above all share the large icon of the fifth medal.
-				return ArchiveInfoData.datas[4].Icon;
+				return ArchiveInfoData.datas[ArchiveInfoData.RANK_5].Icon;
 			}
 		}
 	}

@@ -49,7 +49,7 @@ public class ArchiveInfoManager {
 		SkillIndex = ai.Id + 1;		
 		
 		// At the top medal the loop is skipped, so gaining points never unlocks the exam chapter.
-		if(ai.Id != 9) {
+		if(ai.Id != ArchiveInfoData.RANK_10) {
 			for(int i = 0; i <= ai.Id ; ++i) {
 				ChapterInfoData.datas[i].UnlockChapterImmidietly(null);
 				Debug.Log("Unlock chapter : " + ChapterInfoData.datas[i].NameString);
@@ -70,7 +70,7 @@ public class ArchiveInfoManager {
 	/// every call.
 	/// </summary>
 	public static ArchiveInfo GetCurrentArchivement() {
-		for(int i = 9; i >= 0 ; --i){
+		for(int i = ArchiveInfoData.RANK_10; i >= 0 ; --i){
 			if(ArchiveInfoData.datas[i].SkillPoint <= SkillPoint){
                 PlatformUtil.Instance.Push_SetArchiveIndex(i);
                 return ArchiveInfoData.datas[i];
@@ -80,7 +80,7 @@ public class ArchiveInfoManager {
 	}
 	
 	public static ArchiveInfo GetArchivementBySkillPoint(int skillPoint) {
-		for(int i = 9; i >= 0 ; --i){
+		for(int i = ArchiveInfoData.RANK_10; i >= 0 ; --i){
 			if(ArchiveInfoData.datas[i].SkillPoint <= skillPoint){
 				return ArchiveInfoData.datas[i];
 			}
@@ -99,7 +99,7 @@ public class ArchiveInfoManager {
 		get {
 			int count = 0;
 			
-			for(int i = 9; i >= 0 ; --i) {
+			for(int i = ArchiveInfoData.RANK_10; i >= 0 ; --i) {
 				if(ArchiveInfoData.datas[i].IsObtainedByExam) {
 					++count;
 				}

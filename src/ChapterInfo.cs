@@ -95,7 +95,7 @@ public class ChapterInfo {
 		get {			
 			int total = 0;
 			// Assumes each chapter has at least six levels; fewer throws.
-			for(int i=0; i<6; ++i) {
+			for(int i=0; i<LevelInfoData.LEVELS_PER_CHAPTER; ++i) {
 				total += LevelInfos[i].UnlockStars;
 			}
 			return total;
@@ -145,7 +145,7 @@ public class ChapterInfo {
 	
 	public void UnlockNextLevel() {
 		// The unlock level stops at 6, the last level of a chapter.
-		if(mUnlockLevel >= 6)
+		if(mUnlockLevel >= LevelInfoData.LEVELS_PER_CHAPTER)
 			return;
 		mUnlockLevel ++;
 		PlayerPrefs.SetInt(UNLOCK_CHAPTER_LEVEL_TAG + mId, this.mUnlockLevel);

@@ -35,7 +35,7 @@ public class ExamView : AbstractView
 	public GameObject itemGrid;
 	private const int DEPTH_VIEW_SCROLL = 0;
 	
-	private int itemWidth = (int)(1920 * Constant.ratioWidth);
+	private int itemWidth = (int)(ItemExamWidget.WIDTH * Constant.ratioWidth);
 	
 	public ImageButtonWidget imgPrev;
 	public ImageButtonWidget imgNext;
@@ -172,16 +172,16 @@ public class ExamView : AbstractView
 			
 			// With 5 pages at a ratio of 1, an item 3840 units left of the current one has t = 2,
 			// meets 5/2 = 2, and shifts right by 9600.
-			int t = (int)((baseValue - temp) / (1920 * Constant.ratioWidth));
+			int t = (int)((baseValue - temp) / (ItemExamWidget.WIDTH * Constant.ratioWidth));
 			
 			if(t >= LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
 			{
-				itemExamList[i].transform.localPosition += new Vector3(1920 * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
+				itemExamList[i].transform.localPosition += new Vector3(ItemExamWidget.WIDTH * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log("Update tranform moved : " + i);
 			}
 			else if(t <= -LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
 			{
-				itemExamList[i].transform.localPosition -= new Vector3(1920 * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
+				itemExamList[i].transform.localPosition -= new Vector3(ItemExamWidget.WIDTH * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log("Update tranform moved : " + i);
 			}
 			
@@ -252,7 +252,7 @@ public class ExamView : AbstractView
     }
 	
 	public void ShowPanMain() {
-		viewScroll.GetComponent<UIPanel>().depth = 0;
+		viewScroll.GetComponent<UIPanel>().depth = DEPTH_VIEW_SCROLL;
 		titleBar.GetComponent<DrawerAnimationWidget>().In();
 		panMain.GetComponent<SwitchWidget>().Pos = new Vector3(0, 0, 0);
 		isMoveable = true;

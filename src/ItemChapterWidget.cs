@@ -63,7 +63,7 @@ public class ItemChapterWidget : AbstractWidget {
 		List<LevelInfo> levelInfoList = LevelInfoManager.GetLevelInfosByChapterId(index);
 		int count = levelInfoList.Count;
 		// Only the first six levels of a chapter get an entry; any further levels are ignored.
-		for(int i = 0; i < 6; i++) {
+		for(int i = 0; i < LevelInfoData.LEVELS_PER_CHAPTER; i++) {
 			LevelInfo levelInfo = null;
 			if(i < count) {
 				levelInfo = levelInfoList[i];
@@ -128,7 +128,7 @@ public class ItemChapterWidget : AbstractWidget {
 		// none is found, the page index stays as it was.
 		for (int i = 0; i < ChapterInfoData.datas.Length; i++)
 		{
-			if (!ChapterInfoData.datas[i].IsLocked() && ChapterInfoData.datas[i].CurrentUnlockLevel < 6)
+			if (!ChapterInfoData.datas[i].IsLocked() && ChapterInfoData.datas[i].CurrentUnlockLevel < LevelInfoData.LEVELS_PER_CHAPTER)
 			{
 				GameSettings.IndexLevelPage = i;
 				break;

@@ -73,8 +73,8 @@ public class ItemExamWidget : AbstractWidget {
 		}
 
 		labelHint1.text = string.Format(i18n.GetString(168), archiveInfo.ArchiveName, archiveInfo.SkillPoint);
-		// Archive 9 has no following chapter to name, so a fixed string is used in its place.
-		if(archiveInfo.Id == 9) labelHint2.text = string.Format(i18n.GetString(169), i18n.GetString(369));
+		// The top medal has no following chapter to name, so a fixed string is used in its place.
+		if(archiveInfo.Id == ArchiveInfoData.RANK_10) labelHint2.text = string.Format(i18n.GetString(169), i18n.GetString(369));
 		else labelHint2.text = string.Format(i18n.GetString(169), ChapterInfoData.datas[archiveInfo.Id].NameString);
 		labelHint3.text = string.Format(i18n.GetString(170), archiveInfo.N2OAddon);
 

@@ -154,10 +154,10 @@ public class LoadingView : AbstractView
             String trackName = levelInfo.TrackInfo.TrackName;
             // Regular levels are numbered 1 to 6 within a chapter, taken from the global id. For
             // example, id 13 gives 13 % 6 + 1 = 2.
-            int strLevel = levelInfo.Id % 6 + 1;
-            // Chapter ids from 9 up are the exam chapter. They show "L" as the chapter and number
-            // levels from 1 by their offset from the first exam level.
-            if (levelInfo.ChapterId >= 9)
+            int strLevel = levelInfo.Id % LevelInfoData.LEVELS_PER_CHAPTER + 1;
+            // Chapter ids from the exam chapter up show "L" as the chapter and number levels from 1
+            // by their offset from the first exam level.
+            if (levelInfo.ChapterId >= ChapterInfoData.CPT_EXAM)
             {
                 strChapter = "L";
                 strLevel = levelInfo.Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1;
@@ -185,7 +185,7 @@ public class LoadingView : AbstractView
                 labelTrack.text = string.Format(i18n.GetString(104), levelInfo.TrackInfo.TrackName, levelInfo.RoundAmount) + " " + i18n.GetString(87);
             }
             imgTrack.spriteName = levelInfo.TrackInfo.TrackPic;
-            if (levelInfo.ChapterId >= 9)
+            if (levelInfo.ChapterId >= ChapterInfoData.CPT_EXAM)
             {
                 panelRegular.SetActive(false);
                 panelExam.SetActive(true);

@@ -193,11 +193,11 @@ public class MainController : AbstractController
         int payid = PlatformUtil.Instance.Pay_GetPluginID();
         PlatformUtil.Instance.Sys_Update360Info("exitServer", GameSettings.HeroName, "1", "Coin", string.Empty + GameSettings.CountCoin,
             string.Empty + ArchiveInfoManager.SkillIndex);
-        // Plugin ids with bit 4096 or 128 set, or an SDK that asks for its own exit, use the
+        // Plugin ids with the OP or BD bit set, or an SDK that asks for its own exit, use the
         // platform exit flow instead of the in-game confirm dialog.
         if (PlatformUtil.Instance.Pay_getSettingSDKExit()
-            || ((payid & 4096) > 0)
-            || ((payid & 128) > 0))
+            || ((payid & (int)Payment.PayWayEnum.OP) > 0)
+            || ((payid & (int)Payment.PayWayEnum.BD) > 0))
         {
             PlatformUtil.ExitExtra();
         }

@@ -52,7 +52,7 @@ public class NewResultController : AbstractController
 	
 	void Continue(GameObject button)
 	{
-        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == 9)
+        if (LevelInfoManager.GetSelectedLevelInfo().ChapterId == ChapterInfoData.CPT_EXAM)
         {
             SceneConstant.ShowCommonScene(2);
         }
@@ -137,7 +137,7 @@ public class NewResultController : AbstractController
 	{
 		LevelInfo info = LevelInfoManager.GetSelectedLevelInfo();
 		
-        if(info.ChapterId == 9 || info.ChapterId == 0)
+        if(info.ChapterId == ChapterInfoData.CPT_EXAM || info.ChapterId == 0)
         {
             string fpsrk = "FPSR" + info.GID;
             if (PlayerPrefs.GetInt(fpsrk, 0) == 0)
@@ -213,11 +213,11 @@ public class NewResultController : AbstractController
             switch (info.RaceType.Id)
             {
                 //竞速
-                case 0:
+                case (int)Constant.RacerType.Ranking:
                     if (hero.standing < 3)
                     {
                         isPass = true;//是否通关
-                        if (info.ChapterId != 9)
+                        if (info.ChapterId != ChapterInfoData.CPT_EXAM)
                         {
                             unlockedStars = 3 - hero.standing;
                             if (info.UnlockStars == 0)
@@ -228,11 +228,11 @@ public class NewResultController : AbstractController
                     }
                     break;
                 //刷弯
-                case 2:
+                case (int)Constant.RacerType.Hunter:
                     if (hero.finishedStatus == 0 && hero.standing < 2)
                     {
                         isPass = true;//是否通关
-                        if (info.ChapterId != 9)
+                        if (info.ChapterId != ChapterInfoData.CPT_EXAM)
                         {
                             unlockedStars = 3 - hero.standing;
                             if (info.UnlockStars == 0)
@@ -243,11 +243,11 @@ public class NewResultController : AbstractController
                     }
                     break;
                 //计时
-                case 1:
+                case (int)Constant.RacerType.Timing:
                     if (hero.finishedStatus == 0)
                     {
                         isPass = true;//是否通关
-                        if (info.ChapterId != 9)
+                        if (info.ChapterId != ChapterInfoData.CPT_EXAM)
                         {
                             if (hero.totalTime < info.TimeLimitPassStandard[0])
                             {
@@ -274,7 +274,7 @@ public class NewResultController : AbstractController
             }
             
             // 考试关没奖杯
-            if (info.ChapterId == 9 && hero.standing != 0)
+            if (info.ChapterId == ChapterInfoData.CPT_EXAM && hero.standing != 0)
             {
                 isPass = false;   
             }
@@ -297,7 +297,7 @@ public class NewResultController : AbstractController
             //胜利或失败音效
             if (isPass)
             {
-                if (info.ChapterId == 9)
+                if (info.ChapterId == ChapterInfoData.CPT_EXAM)
                 {
                     ViewOnline.CurrentExam = info.Id;
                 }
@@ -337,7 +337,7 @@ public class NewResultController : AbstractController
 	void ShowOnlineView(GameObject go)
 	{
 		LevelInfo info = LevelInfoManager.GetSelectedLevelInfo();
-		if (info.ChapterId == 9)
+		if (info.ChapterId == ChapterInfoData.CPT_EXAM)
 		{
 			ViewOnline.Show(null, resultView.parentPan, ViewOnline.TabEnum.Exam, ViewOnline.CurrentLevel, LevelInfoManager.GetSelectedLevelInfo().Id);
 		}
