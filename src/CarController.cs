@@ -46,12 +46,12 @@ public class CarController : AbstractController
 		SceneConstant.isAwardRank = false;
 		LevelInfo levelInfo = LevelInfoManager.GetSelectedLevelInfo();
 
-		VehicleInfo vehicleInfo1 = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead,
+		VehicleInfo vehicleInfo = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead,
 			CarInfoManager.GetCurrentCarInfo(), null);
 
 		AIInfo[] ais = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
-		RaceConfig raceConfig = RaceConfig.GetLevelConfig(levelInfo, vehicleInfo1);
-		RaceGhostManager.StartNornalLevel(raceConfig, vehicleInfo1, (ais.Length + 1), true);
+		RaceConfig raceConfig = RaceConfig.GetLevelConfig(levelInfo, vehicleInfo);
+		RaceGhostManager.StartNornalLevel(raceConfig, vehicleInfo, (ais.Length + 1), true);
 	}
 
 	public override void Back(GameObject button)

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class DialogBuyWithCoinController : AbstractController
 {
-	private DialogBuyWithCoinView dialogCommonView;
+	private DialogBuyWithCoinView dialogBuyWithCoinView;
 
 	void Awake()
 	{
-		dialogCommonView = GetComponent<DialogBuyWithCoinView> ();
-		dialogCommonView.delConfirm = Confirm;
-		dialogCommonView.delCancel = Cancel;
+		dialogBuyWithCoinView = GetComponent<DialogBuyWithCoinView> ();
+		dialogBuyWithCoinView.delConfirm = Confirm;
+		dialogBuyWithCoinView.delCancel = Cancel;
 		
 		DisableLevelView ();
 	}
@@ -19,9 +19,9 @@ public class DialogBuyWithCoinController : AbstractController
 	private void Confirm(GameObject button)
 	{
 
-		if(null != dialogCommonView.delConfirmAdditional)
+		if(null != dialogBuyWithCoinView.delConfirmAdditional)
 		{
-			dialogCommonView.delConfirmAdditional(button);
+			dialogBuyWithCoinView.delConfirmAdditional(button);
 		}
 
 		Close ();
@@ -30,9 +30,9 @@ public class DialogBuyWithCoinController : AbstractController
 	private void Cancel(GameObject button)
 	{
 
-		if(null != dialogCommonView.delCancelAdditional)
+		if(null != dialogBuyWithCoinView.delCancelAdditional)
 		{
-			dialogCommonView.delCancelAdditional(button);
+			dialogBuyWithCoinView.delCancelAdditional(button);
 		}
 
 		Close ();
@@ -42,8 +42,8 @@ public class DialogBuyWithCoinController : AbstractController
 	{
 		// With scaling on, removal waits 0.2 s so the fade-out can play; otherwise it is removed
 		// at once.
-		if (dialogCommonView.ScaleAble) {
-			dialogCommonView.MoveOut ();
+		if (dialogBuyWithCoinView.ScaleAble) {
+			dialogBuyWithCoinView.MoveOut ();
 			Invoke ("CloseInvoke", 0.2f);
 		} else {
 			CloseInvoke();

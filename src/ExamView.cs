@@ -166,20 +166,18 @@ public class ExamView : AbstractView
 		
 		for(int i = 0; i < itemExamList.Count; i ++ )
 		{
-			int tempIndexLevelPage = GameSettings.IndexExamPage;
+			float itemX = itemExamList[i].transform.localPosition.x;
 			
-			float temp = itemExamList[i].transform.localPosition.x;
+			// With 5 pages at a ratio of 1, an item 3840 units left of the current one has
+			// pageOffset = 2, meets 5/2 = 2, and shifts right by 9600.
+			int pageOffset = (int)((baseValue - itemX) / (ItemExamWidget.WIDTH * Constant.ratioWidth));
 			
-			// With 5 pages at a ratio of 1, an item 3840 units left of the current one has t = 2,
-			// meets 5/2 = 2, and shifts right by 9600.
-			int t = (int)((baseValue - temp) / (ItemExamWidget.WIDTH * Constant.ratioWidth));
-			
-			if(t >= LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
+			if(pageOffset >= LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
 			{
 				itemExamList[i].transform.localPosition += new Vector3(ItemExamWidget.WIDTH * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log("Update tranform moved : " + i);
 			}
-			else if(t <= -LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
+			else if(pageOffset <= -LevelInfoManager.GetExamChapter().LevelInfos.Count/2)
 			{
 				itemExamList[i].transform.localPosition -= new Vector3(ItemExamWidget.WIDTH * LevelInfoManager.GetExamChapter().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log("Update tranform moved : " + i);

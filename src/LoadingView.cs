@@ -154,24 +154,24 @@ public class LoadingView : AbstractView
             String trackName = levelInfo.TrackInfo.TrackName;
             // Regular levels are numbered 1 to 6 within a chapter, taken from the global id. For
             // example, id 13 gives 13 % 6 + 1 = 2.
-            int strLevel = levelInfo.Id % LevelInfoData.LEVELS_PER_CHAPTER + 1;
+            int levelNumber = levelInfo.Id % LevelInfoData.LEVELS_PER_CHAPTER + 1;
             // Chapter ids from the exam chapter up show "L" as the chapter and number levels from 1
             // by their offset from the first exam level.
             if (levelInfo.ChapterId >= ChapterInfoData.CPT_EXAM)
             {
                 strChapter = "L";
-                strLevel = levelInfo.Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1;
+                levelNumber = levelInfo.Id - LevelInfoManager.GetExamChapter().LevelInfos[0].Id + 1;
                 // The exam level number also indexes ArchiveInfoData.datas, so that table needs at
                 // least as many entries as there are exam levels plus one.
-                trackName = ArchiveInfoData.datas[strLevel].ArchiveName;
+                trackName = ArchiveInfoData.datas[levelNumber].ArchiveName;
                 labelRule.text = string.Format(i18n.GetString(103), i18n.GetString(380));
-                labelTitle.text = string.Format(i18n.GetString(75), strChapter, strLevel, string.Format(i18n.GetString(166), trackName));
+                labelTitle.text = string.Format(i18n.GetString(75), strChapter, levelNumber, string.Format(i18n.GetString(166), trackName));
             }
             else
             {
                 trackName = trackName + " " + levelInfo.RaceType.ModeName;
                 labelRule.text = string.Format(i18n.GetString(103), levelInfo.RaceType.Desc);
-                labelTitle.text = string.Format(i18n.GetString(75), strChapter, strLevel, trackName);
+                labelTitle.text = string.Format(i18n.GetString(75), strChapter, levelNumber, trackName);
             }
             labelCarNameHint.text = string.Format(i18n.GetString(105), CarInfoManager.GetCurrentCarInfo().ClassType.ClassTypeName, CarInfoManager.GetCurrentCarInfo().CarName);
             imgCarClass.spriteName = STR_ICON_RANK + CarInfoManager.GetCurrentCarInfo().ClassType.ClassTypeName;
@@ -189,13 +189,13 @@ public class LoadingView : AbstractView
             {
                 panelRegular.SetActive(false);
                 panelExam.SetActive(true);
-                panelExamBargeBackground.spriteName = ArchiveInfoData.datas[strLevel].IconLarge;
-                panelExamBargeForeground.spriteName = ArchiveInfoData.datas[strLevel].IconForeground; ;
+                panelExamBargeBackground.spriteName = ArchiveInfoData.datas[levelNumber].IconLarge;
+                panelExamBargeForeground.spriteName = ArchiveInfoData.datas[levelNumber].IconForeground; ;
                 // The first-place hint and skill-point reward show only while the player's current
                 // archive id is below this exam's level. Otherwise text 109 is shown.
-                if (ArchiveInfoManager.GetCurrentArchivement().Id < strLevel)
+                if (ArchiveInfoManager.GetCurrentArchivement().Id < levelNumber)
                 {
-                    panelExamHint.text = string.Format(i18n.GetString(16), 1) + string.Format(i18n.GetString(110), ArchiveInfoData.datas[strLevel].SkillPoint);
+                    panelExamHint.text = string.Format(i18n.GetString(16), 1) + string.Format(i18n.GetString(110), ArchiveInfoData.datas[levelNumber].SkillPoint);
                 }
                 else
                 {

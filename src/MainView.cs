@@ -133,9 +133,8 @@ public class MainView : AbstractView
 
         if (null != backgroundMusic)
         {
-            int firstSoundState = GameSettings.MusicSwitch;
             // A MusicSwitch of 1 plays and 0 stops. Other values leave the music as it is.
-            switch (firstSoundState)
+            switch (GameSettings.MusicSwitch)
             {
                 case 1:
                     if (!backgroundMusic.audio.isPlaying)

@@ -104,12 +104,12 @@ public class NewResultController : AbstractController
 			LevelInfoManager.SetSelectedLevelInfo(LevelInfoManager.GetSelectedLevelInfo().Id+1);
 			LevelInfo levelInfo = LevelInfoManager.GetSelectedLevelInfo();
 			
-			VehicleInfo vehicleInfo1 = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, 
+			VehicleInfo vehicleInfo = new VehicleInfo(true, GameSettings.HeroName, GameSettings.HeroHead, 
 				CarInfoManager.GetCurrentCarInfo(), null);
 			
 			AIInfo[] ais = AIInfoManager.GetAIInfosByLevelId(levelInfo.Id);
-            RaceConfig raceConfig = RaceConfig.GetLevelConfig(levelInfo, vehicleInfo1);
-		    RaceGhostManager.StartNornalLevel(raceConfig, vehicleInfo1,(ais.Length+1),true);
+            RaceConfig raceConfig = RaceConfig.GetLevelConfig(levelInfo, vehicleInfo);
+		    RaceGhostManager.StartNornalLevel(raceConfig, vehicleInfo,(ais.Length+1),true);
         }
 	}
 			
@@ -353,8 +353,8 @@ public class NewResultController : AbstractController
 	
 	public static AbstractController Create(RaceRegister[] registers)
 	{
-		GameObject staticPanel = (GameObject)Instantiate(Resources.Load("Prefab/View/NewViewResult"));
-		NewResultController nrc = staticPanel.GetComponent<NewResultController>();
+		GameObject obj = (GameObject)Instantiate(Resources.Load("Prefab/View/NewViewResult"));
+		NewResultController nrc = obj.GetComponent<NewResultController>();
 		nrc.Init(registers);
 		return nrc;
 	}

@@ -135,15 +135,14 @@ public class PreloadController : AbstractController
             return;
         }
         ResponseSmsSupport response = res as ResponseSmsSupport;
-        RequestSmsSupport request = req as RequestSmsSupport;
         if (response != null)
         {
             LastCheckSmsSupportDay = System.DateTime.Now.ToShortDateString();
             // SMSPayDisabled is treated as a 0/1 flag. It is flipped only when its state disagrees
             // with the server's support value, and then the shop is told.
-            var disabled = Payment.SMSPayDisabled == 0;
+            var enabled = Payment.SMSPayDisabled == 0;
             var supported = response.support;
-            if (disabled != supported)
+            if (enabled != supported)
             {
                 Payment.SMSPayDisabled = 1 - Payment.SMSPayDisabled;
                 ShopInfoManager.OnSMSPayDisabledChanged();
